@@ -9,7 +9,8 @@ namespace OpenSocial.Net.Tests
     [TestFixture]
     public class OpenSocialTests
     {
-        private const string DOMAIN = "http://www.ecademy.com";
+        // The stand-in people service that PeopleServiceSetUp starts on this machine.
+        internal const string DOMAIN = "http://localhost:8088";
         private const string AUTH_VALUE = "authValue";
         private const ulong ianUserID = 1UL;
 
@@ -76,17 +77,17 @@ namespace OpenSocial.Net.Tests
         }
 
         ///<summary>
-        ///Sends a request with a non opensocial url.
-        ///This test just shows us that we can retrieve the
-        ///html of google.com.
+        ///Sends a plain request to the stand-in people service.
+        ///This test just shows us that we can retrieve
+        ///a person entry from it.
         ///</summary>
         [Test]
         public void GetDataTest()
         {
-            string url = "http://www.google.com";
+            string url = DOMAIN + "/feeds/people/1";
 
-            // This goes to the live network; the test fails without internet access or if the page
-            // text changes.
+            // This goes to the stand-in on this machine; the test fails if it does not serve
+            // person 1 from its data file.
             HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(url);
 
             // An empty token is passed so GetData runs with no credentials attached.
@@ -94,7 +95,7 @@ namespace OpenSocial.Net.Tests
             string response = p.GetData(request);
 
             Assert.IsNotEmpty(response, "No data was returned.");
-            Assert.IsTrue(response.Contains("Google"), "String 'Google' expected but not found.");
+            Assert.IsTrue(response.Contains("<title>Ian Walker</title>"), "Person 1's title expected but not found.");
             Console.WriteLine(response);
         }
 
@@ -107,24 +108,23 @@ namespace OpenSocial.Net.Tests
         {
             //no auth token at all
             ProviderBase p = new ProviderBase(DOMAIN, "");
-            string url = "http://www.google.com";
+            string url = DOMAIN + "/feeds/people/1";
 
-            // The target is a plain web page rather than a social data feed, so this only checks
-            // that the call returns a body, not its format.
+            // This only checks that the call returns the entry's text, not its format.
             string response = p.GetOpenSocialData(url);
 
             Assert.IsNotEmpty(response, "No data was returned.");
-            Assert.IsTrue(response.Contains("Google"), "String 'Google' expected but not found.");
+            Assert.IsTrue(response.Contains("<title>Ian Walker</title>"), "Person 1's title expected but not found.");
             Console.WriteLine(response);
 
             //with auth token
             p = new ProviderBase(DOMAIN, "authToken");
-            url = "http://www.google.com";
+            url = DOMAIN + "/feeds/people/1";
 
             response = p.GetOpenSocialData(url);
 
             Assert.IsNotEmpty(response, "No data was returned.");
-            Assert.IsTrue(response.Contains("Google"), "String 'Google' expected but not found.");
+            Assert.IsTrue(response.Contains("<title>Ian Walker</title>"), "Person 1's title expected but not found.");
             Console.WriteLine(response);
         }
 
@@ -139,7 +139,7 @@ namespace OpenSocial.Net.Tests
 
             PeopleProvider p = new PeopleProvider(DOMAIN, "");
             Console.WriteLine(string.Format("provider domain: {0}",p.Domain));
-            // This depends on the live DOMAIN service returning a profile for user ID 1.
+            // This depends on the DOMAIN stand-in returning a profile for user ID 1.
             Person person = p.GetPerson(userId);
 
             Assert.IsNotNull(person, "person is null");
