@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using NUnit.Framework;
+using OpenSocial.Net.Atom;
 using OpenSocial.Net.People;
 using System.Net;
 
@@ -148,6 +149,44 @@ namespace OpenSocial.Net.Tests
             // Updated must be parsed to a value after DateTime.MinValue, so an unset default date
             // fails the test.
             Assert.IsTrue(person.Updated > DateTime.MinValue, "Date is not set");
+        }
+
+        ///<summary>
+        ///Fetches the friend list of a person with two friends
+        ///from the stand-in and checks it against its data file.
+        ///</summary>
+        [Test]
+        public void GetFriendListTest()
+        {
+            PeopleProvider p = new PeopleProvider(DOMAIN);
+            FriendList list = p.GetFriendList(ianUserID);
+
+            Assert.AreEqual(2, list.Friends.Count, "friend count");
+            Assert.AreEqual(2UL, list.Friends[0].UserID, "first friend's user ID");
+            Assert.AreEqual("Anna Hart", list.Friends[0].Title, "first friend's title");
+            Assert.AreEqual(3UL, list.Friends[1].UserID, "second friend's user ID");
+            Assert.AreEqual("Tom Reed", list.Friends[1].Title, "second friend's title");
+            Assert.IsNotNull(list.Friends[1].ThumbnailLink, "thumbnail link is null");
+            Assert.AreEqual("http://localhost/thumbnails/3.jpg", list.Friends[1].ThumbnailLink.Href, "thumbnail href");
+        }
+
+        ///<summary>
+        ///The Atom rules the jobs rest on, on Atom text written here.
+        ///</summary>
+        [Test]
+        public void AtomRulesTest()
+        {
+            AtomBuilder builder = new AtomBuilder();
+            AtomEntry entry = builder.BuildAtomEntry("<entry xmlns='http://www.w3.org/2005/Atom'><id>x</id><link rel='self' href='a'/><link href='b'/></entry>");
+
+            // A link with no rel is keyed by its position among the links.
+            Assert.AreEqual("b", entry.Links["2"].Href, "link without rel not keyed by position");
+            // No updated element leaves the default.
+            Assert.AreEqual(DateTime.MinValue, entry.Updated, "updated was set without an updated element");
+
+            // A root that is not atom:feed gives no entries.
+            AtomFeed feed = builder.BuildAtomFeed("<entry xmlns='http://www.w3.org/2005/Atom'><id>x</id><title>t</title></entry>");
+            Assert.IsEmpty(feed.Entries, "entries found under a root that is not atom:feed");
         }
 
         ///<summary>
