@@ -1,4 +1,5 @@
 using System;
+using System.Web;
 
 namespace OpenSocial.Net {
 	/// <summary>
@@ -21,9 +22,8 @@ namespace OpenSocial.Net {
 			int sec = secure ? 1 : 0;
 
 			const string url = "https://www.google.com/accounts/AuthSubRequest?scope={0}&session={1}&secure={2}&next={3}";
-			// The scope and next values are inserted without URL-encoding, so any & or ? in them
-			// splits or alters the query.
-			string linkUrl = string.Format(url, scope, sess, sec, nextUrl);
+			// The scope and next values are URL-encoded, so an & or ? in them stays in its value.
+			string linkUrl = string.Format(url, HttpUtility.UrlEncode(scope), sess, sec, HttpUtility.UrlEncode(nextUrl));
 
 			return new Uri(linkUrl);
 		}

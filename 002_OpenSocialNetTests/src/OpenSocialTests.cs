@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Specialized;
 using System.Linq;
 using NUnit.Framework;
 using OpenSocial.Net.Atom;
 using OpenSocial.Net.People;
 using System.Net;
+using System.Web;
 
 namespace OpenSocial.Net.Tests
 {
@@ -37,6 +39,19 @@ namespace OpenSocial.Net.Tests
             Assert.IsNotNull(url.ToString(), "url was null");
             Assert.IsNotEmpty(url.ToString(), "url was empty");
             Assert.AreEqual(expectedUrl, url.ToString(), "auth sub url was not as expected");
+        }
+
+        [Test]
+        public void GetAuthSubProxyUriEncodesTest()
+        {
+            string next = "http://localhost/cb?step=2&x=1";
+            string scope = "http://localhost/feeds/";
+
+            Uri url = Authentication.GetAuthSubProxyUri(next, scope, false, true);
+            NameValueCollection query = HttpUtility.ParseQueryString(url.Query);
+
+            Assert.AreEqual(next, query["next"], "next was not given back whole");
+            Assert.AreEqual(scope, query["scope"], "scope was not given back whole");
         }
 
         [Test]
