@@ -99,9 +99,9 @@ namespace OpenSocial.Net.Atom {
 				li.Href = link.Current.GetAttribute("href", "");
 				li.MimeType = link.Current.GetAttribute("type", "");
 				li.Rel = link.Current.GetAttribute("rel", "");
-				// Links are keyed by rel, or by position when rel is absent. A second link with
-				// the same key makes Dictionary.Add throw.
-				string key = string.IsNullOrEmpty(li.Rel) ? link.CurrentPosition.ToString() : li.Rel;
+				// Links are keyed by rel, or by position when rel is absent or an earlier link
+				// already holds it.
+				string key = string.IsNullOrEmpty(li.Rel) || entry.Links.ContainsKey(li.Rel) ? link.CurrentPosition.ToString() : li.Rel;
 				entry.Links.Add(key, li);
 			}
 
