@@ -199,8 +199,9 @@ namespace OpenSocial.Net.Tests
             // No updated element leaves the default.
             Assert.AreEqual(DateTime.MinValue, entry.Updated, "updated was set without an updated element");
 
-            // A second link with a taken rel is kept by position.
+            // Escaped text reads back decoded, and a second link with a taken rel is kept by position.
             entry = builder.BuildAtomEntry("<entry xmlns='http://www.w3.org/2005/Atom'><title>A &amp; B &lt;C&gt;</title><link rel='alternate' href='a'/><link rel='alternate' href='b'/></entry>");
+            Assert.AreEqual("A & B <C>", entry.Title, "title not decoded");
             Assert.AreEqual("a", entry.Links["alternate"].Href, "first alternate link");
             Assert.AreEqual("b", entry.Links["2"].Href, "second alternate link");
 

@@ -69,19 +69,19 @@ namespace OpenSocial.Net.Atom {
 			XPathNavigator navTemp = XPathNavigator("id", ns);
 
 			if (navTemp != null) {
-				entry.ID = navTemp.InnerXml;
+				entry.ID = navTemp.Value;
 			}
 
 			navTemp = XPathNavigator("summary", ns);
 
 			if (navTemp != null) {
-				entry.Summary = navTemp.InnerXml;
+				entry.Summary = navTemp.Value;
 			}
 
 			navTemp = XPathNavigator("title", ns);
 
 			if (navTemp != null) {
-				entry.Title = navTemp.InnerXml;
+				entry.Title = navTemp.Value;
 			}
 
 			navTemp = XPathNavigator("updated", ns);
@@ -128,13 +128,13 @@ namespace OpenSocial.Net.Atom {
 			XPathNavigator temp = XPathNavigator("id", ns);
 
 			if (temp != null) {
-				feed.ID = temp.InnerXml;
+				feed.ID = temp.Value;
 			}
 
 			temp = XPathNavigator("title", ns);
 
 			if (temp != null) {
-				feed.Title = temp.InnerXml;
+				feed.Title = temp.Value;
 			}
 
 			temp = XPathNavigator("updated", ns);
