@@ -38,14 +38,14 @@ namespace OpenSocial.Net.Atom {
 			AtomEntry entry = new AtomEntry();
 			// Tries an absolute path under a root entry first, then a path relative to nav, so the
 			// same code works for a standalone entry document and for an entry inside a feed.
-			AtomXPathNavigatorDelegate XPathNavigator = delegate(string nodeName, XmlNamespaceManager nsMan) {
+			AtomXPathNavigatorDelegate selectNode = delegate(string nodeName, XmlNamespaceManager nsMan) {
 				string xpath = string.Format("/atom:entry/atom:{0}", nodeName);
 				string xpathNoPre = string.Format("atom:{0}", nodeName);
 
 				return nav.SelectSingleNode(xpath, nsMan) ?? nav.SelectSingleNode(xpathNoPre, nsMan);
 			};
 
-			AtomXPathNodeIteratorDelegate XPathNodeIterator = delegate(string nodeName, XmlNamespaceManager nsMan) {
+			AtomXPathNodeIteratorDelegate selectNodes = delegate(string nodeName, XmlNamespaceManager nsMan) {
 				string xpath = string.Format("/atom:entry/atom:{0}", nodeName);
 				string xpathNoPre = string.Format("atom:{0}", nodeName);
 
@@ -66,25 +66,25 @@ namespace OpenSocial.Net.Atom {
 			};
 
 
-			XPathNavigator navTemp = XPathNavigator("id", ns);
+			XPathNavigator navTemp = selectNode("id", ns);
 
 			if (navTemp != null) {
 				entry.ID = navTemp.Value;
 			}
 
-			navTemp = XPathNavigator("summary", ns);
+			navTemp = selectNode("summary", ns);
 
 			if (navTemp != null) {
 				entry.Summary = navTemp.Value;
 			}
 
-			navTemp = XPathNavigator("title", ns);
+			navTemp = selectNode("title", ns);
 
 			if (navTemp != null) {
 				entry.Title = navTemp.Value;
 			}
 
-			navTemp = XPathNavigator("updated", ns);
+			navTemp = selectNode("updated", ns);
 
 			if (navTemp != null) {
 				// DateTime.Parse throws when the text is not a date; it also converts an offset to
@@ -92,7 +92,7 @@ namespace OpenSocial.Net.Atom {
 				entry.Updated = DateTime.Parse(navTemp.InnerXml);
 			}
 
-			XPathNodeIterator link = XPathNodeIterator("link", ns);
+			XPathNodeIterator link = selectNodes("link", ns);
 
 			while (link.MoveNext()) {
 				Link li = new Link();
@@ -118,26 +118,26 @@ namespace OpenSocial.Net.Atom {
 
 		public AtomFeed BuildAtomFeed(XPathNavigator nav, XmlNamespaceManager ns) {
 			AtomFeed feed = new AtomFeed();
-			AtomXPathNavigatorDelegate XPathNavigator = delegate(string nodeName, XmlNamespaceManager nsMan) {
+			AtomXPathNavigatorDelegate selectNode = delegate(string nodeName, XmlNamespaceManager nsMan) {
 				string xpath = string.Format("/atom:feed/atom:{0}", nodeName);
 				// Only absolute paths under the feed root, so a document whose root is not
 				// atom:feed yields an empty feed.
 				return nav.SelectSingleNode(xpath, ns);
 			};
 
-			XPathNavigator temp = XPathNavigator("id", ns);
+			XPathNavigator temp = selectNode("id", ns);
 
 			if (temp != null) {
 				feed.ID = temp.Value;
 			}
 
-			temp = XPathNavigator("title", ns);
+			temp = selectNode("title", ns);
 
 			if (temp != null) {
 				feed.Title = temp.Value;
 			}
 
-			temp = XPathNavigator("updated", ns);
+			temp = selectNode("updated", ns);
 
 			if (temp != null) {
 				feed.Updated = DateTime.Parse(temp.InnerXml);
