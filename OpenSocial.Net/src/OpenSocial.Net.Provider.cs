@@ -49,9 +49,8 @@ namespace OpenSocial.Net {
 
 				// Chunks of 256 chars are appended until Read returns 0, which marks the end of
 				// the stream.
-				while ((len = reader.Read(buf, 0, 256)) > 0) {
-					string data = new string(buf, 0, len);
-					sb.Append(data);
+				while ((len = reader.Read(buf, 0, buf.Length)) > 0) {
+					sb.Append(new string(buf, 0, len));
 				}
 
 				return sb.ToString();
@@ -79,9 +78,7 @@ namespace OpenSocial.Net {
 				req.Headers.Add("Authorization", authVal);
 			}
 
-			string data = GetData(req);
-
-			return data;
+			return GetData(req);
 		}
 
 		#endregion

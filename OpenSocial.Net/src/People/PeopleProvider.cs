@@ -33,9 +33,7 @@ namespace OpenSocial.Net.People {
 		public FriendList GetFriendList(UInt64 userID) {
 			string atom = GetFriendAtomFeed(userID);
 			PeopleBuilder build = new PeopleBuilder();
-			FriendList frnds = build.BuildFriendList(atom);
-
-			return frnds;
+			return build.BuildFriendList(atom);
 		}
 
 
@@ -44,9 +42,7 @@ namespace OpenSocial.Net.People {
 			string url= string.Format("{0}/feeds/people/{1}/friends", Domain, userID);
 			Trace.WriteLine(url, "GetFriendAtomFeed");
 			// Uses the current AuthToken, so a token set after construction also applies.
-			string data = GetOpenSocialData(url, AuthToken);
-
-			return data;
+			return GetOpenSocialData(url, AuthToken);
 		}
 
 		/// <summary>
@@ -57,18 +53,14 @@ namespace OpenSocial.Net.People {
 		public Person GetPerson(UInt64 userID) {
 			string atom = GetPersonAtomFeed(userID);
 			PeopleBuilder build = new PeopleBuilder();
-			Person p = build.BuildPerson(atom);
-
-			return p;
+			return build.BuildPerson(atom);
 		}
 
 		protected string GetPersonAtomFeed(UInt64 userID) {
 
 			string url = string.Format("{0}/feeds/people/{1}", Domain, userID);
 			Trace.WriteLine(url, "GetPersonAtomFeed");
-			string data = GetOpenSocialData(url, AuthToken);
-
-			return data;
+			return GetOpenSocialData(url, AuthToken);
 		}
 
 	}
