@@ -186,7 +186,7 @@ namespace OpenSocial.Net.Tests
         }
 
         ///<summary>
-        ///The Atom rules the jobs rest on, on Atom text written here.
+        ///Atom parsing rules, checked on Atom text written here.
         ///</summary>
         [Test]
         public void AtomRulesTest()
